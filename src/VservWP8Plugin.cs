@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class VservWP8Plugin : MonoBehaviour
+{
+	private VservWP8Plugin vservPlugin;
+
+	// Use this for initialization
+	void Start()
+	{
+		vservPlugin = new VservWP8Plugin();
+	}
+
+	void OnGUI()
+	{
+
+	}
+}
