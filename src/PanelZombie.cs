@@ -39,7 +39,7 @@ public class PanelZombie : AnimatedObject {
 		
 		// The world transform follows the same screen point as the GUI rect, so the attached
 		// zombie moves with the card.
-		transform.position = ManagerGameplay.CastRayToWorld(new Vector2(rectOriginal.x,rectOriginal.y));
+		transform.position = BunkerMe.CastRayToWorld(new Vector2(rectOriginal.x,rectOriginal.y));
 
 		rectText = new Rect(rect.x-rect.width*0.05f, rect.y+rect.height*0.05f, rect.width*0.88f, rect.height*0.6f);
 		rectShare = new Rect(rect.x+rect.width*0.55f, rect.y+rect.height*0.74f, Screen.width*0.28f, Screen.height*0.09f);
@@ -70,7 +70,7 @@ public class PanelZombie : AnimatedObject {
 		// Update position in animation
 		if (isMoving) {
 			rect.x = pCurrent.x;
-			transform.position = ManagerGameplay.CastRayToWorld(pCurrent);
+			transform.position = BunkerMe.CastRayToWorld(pCurrent);
 		}
 
 		// Button and text rects are rebuilt every frame from rect.x, so they ride along with the

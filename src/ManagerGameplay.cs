@@ -1,0 +1,65 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Runs the combat phase of a day, between ManagerGeneral.ChangePhase(Gameplay) and the summary's
+/// return to the level-up phase.
+/// </summary>
+public class ManagerGameplay : MonoBehaviour {
+
+	public ManagerGeneral mGeneral;
+	public Barrier barrier;
+	public BunkerMe bunkerMe;
+	public Transform aimDisplay;
+	public InputGP inputGP;
+
+	public List<Transform> zombiePrefs;
+	public Transform zombieShieldPref;
+	public Transform zombieDogPref;
+	public Transform zombieBomberPref;
+	public float tTillNextZombieAverage;
+	public float zSpeedAverage;
+	public float hpScale;
+
+	public Transform goldDropPref;
+	public List<Transform> goldList;
+	public Transform explosionPref;
+	public Transform explosionArtyPref;
+	public Transform smokePref;
+	public Transform mudPref;
+	public Transform burntMarkPref;
+
+	public AudioSource audioBloodSplatter;
+
+	public int numFlyingBody;
+	public bool isShowingAd;
+	public bool isPaused;
+	public GUIStyle styleMask;
+
+	public void AddNumFlyingBody(){
+	}
+
+	public void GenerateTrail(Vector3 p, float angle){
+	}
+
+	public void OnShakeCamera(){
+	}
+
+	public void ExplosionZombieDetection(Vector2 p, float damage, float radius){
+	}
+
+	public void ShowAd(){
+	}
+
+	public void HideAd(){
+	}
+
+	public void OnDismissZombiePanel(){
+	}
+
+	public void OnSessionStart(){
+	}
+
+	public void OnSessionEnd(){
+	}
+}
