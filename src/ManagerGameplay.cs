@@ -48,10 +48,24 @@ public class ManagerGameplay : MonoBehaviour {
 	public void ExplosionZombieDetection(Vector2 p, float damage, float radius){
 	}
 
+	public void Awake(){
+		styleMask = new GUIStyle();
+		styleMask.normal.background = Resources.Load("Mask") as Texture2D;
+	}
+
 	public void ShowAd(){
+		if(ManagerGeneral.isIAPAdBlock){
+			return;
+		}
+		isShowingAd = true;
+		mGeneral.adBanner.GetComponent<SpriteRenderer>().enabled = true;
+		WP8CallBack.CreateAd(string.Empty);
 	}
 
 	public void HideAd(){
+		isShowingAd = false;
+		mGeneral.adBanner.GetComponent<SpriteRenderer>().enabled = false;
+		WP8CallBack.HideAd(string.Empty);
 	}
 
 	public void OnDismissZombiePanel(){

@@ -20,10 +20,12 @@ namespace UnityEngine
 		/// <summary>Seconds of game time per frame at a time scale of 1.</summary>
 		public static float FrameStep = 1f / 30f;
 		public static string SceneName { get; private set; }
-		public static bool QuitRequested { get; internal set; }
+		public static bool QuitRequested { get; set; }
 		public static readonly List<GuiRecord> Gui = new List<GuiRecord>();
 
-		internal static IEnumerable<GameObject> Objects { get { return objects; } }
+		/// <summary>Exceptions thrown by the game's scripts; as in the engine, the frame goes on.</summary>
+		public static readonly List<Exception> Errors = new List<Exception>();
+		public static IEnumerable<GameObject> Objects { get { return objects.Where(go => !go.isAsset && !go.destroyed); } }
 
 		class Invocation
 		{
@@ -171,7 +173,11 @@ namespace UnityEngine
 			}
 			if (m == null) return false;
 			try { m.Invoke(mb, null); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+			catch (TargetInvocationException e)
+			{
+				Errors.Add(e.InnerException);
+				Console.Error.WriteLine(mb.GetType().Name + "." + name + ": " + e.InnerException);
+			}
 			return true;
 		}
 
