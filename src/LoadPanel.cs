@@ -38,7 +38,7 @@ public class LoadPanel : AnimatedObject {
 		rect = rectOriginal;
 
 		stylePanel = new GUIStyle();
-		stylePanel.normal.background = Resources.Load("WarningDeletePanel") as Texture2D;
+		stylePanel.normal.background = Resources.Load("LoadPanel") as Texture2D;
 
 		styleLoad = new GUIStyle();
 		styleLoad.normal.background = Resources.Load("ButtonPlay") as Texture2D;
