@@ -57,5 +57,16 @@ public static class Game
 
 	public static T Find<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
 
+	/// <summary>What the program prints while act runs.</summary>
+	public static string Printed(System.Action act)
+	{
+		TextWriter old = System.Console.Out;
+		var sw = new StringWriter();
+		System.Console.SetOut(sw);
+		try { act(); }
+		finally { System.Console.SetOut(old); }
+		return sw.ToString();
+	}
+
 	public static void NoErrors() { Assert.Empty(EngineHost.Errors); }
 }

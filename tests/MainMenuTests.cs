@@ -5,16 +5,6 @@ using Xunit;
 
 public class MainMenuTests
 {
-	static string Printed(Action act)
-	{
-		TextWriter old = Console.Out;
-		var sw = new StringWriter();
-		Console.SetOut(sw);
-		try { act(); }
-		finally { Console.SetOut(old); }
-		return sw.ToString();
-	}
-
 	[Fact]
 	public void MenuOpensWithResumeOnlyForASave()
 	{
@@ -55,7 +45,7 @@ public class MainMenuTests
 	{
 		Game.Start("SceneMain");
 		Game.Do("wait 1");
-		Assert.StartsWith("url market://", Printed(() => Game.TapControl("ButtonRate")));
+		Assert.StartsWith("url market://", Game.Printed(() => Game.TapControl("ButtonRate")));
 	}
 
 	[Fact]
@@ -124,7 +114,7 @@ public class MainMenuTests
 		Game.Do("wait 1");
 		Game.TapControl("ButtonResume");
 		Game.Do("wait 1");
-		Assert.Equal("", Printed(() => Game.Do("key escape")));
+		Assert.Equal("", Game.Printed(() => Game.Do("key escape")));
 		Game.Do("wait 1");
 		Assert.False(Game.Shows("LoadPanel"));
 
@@ -138,7 +128,7 @@ public class MainMenuTests
 		Assert.False(Game.Shows("WarningDeletePanel"));
 		Assert.False(EngineHost.QuitRequested);
 
-		Assert.Equal("quit\n", Printed(() => Game.Do("key escape")));
+		Assert.Equal("quit\n", Game.Printed(() => Game.Do("key escape")));
 		Assert.True(EngineHost.QuitRequested);
 	}
 }

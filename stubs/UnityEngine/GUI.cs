@@ -57,7 +57,7 @@ namespace UnityEngine
 		{
 			var r = new Rect(rect.x + Offset.x, rect.y + Offset.y, rect.width, rect.height);
 			Texture2D art = style == null ? null : style.normal.background;
-			EngineHost.Gui.Add(new GuiRecord { kind = kind, rect = r, text = text, art = art == null || art.name == "" ? "-" : art.name });
+			EngineHost.Gui.Add(new GuiRecord { kind = kind, rect = r, text = text ?? string.Empty, art = art == null || art.name == "" ? "-" : art.name });
 			return r;
 		}
 

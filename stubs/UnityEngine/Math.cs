@@ -101,6 +101,8 @@ namespace UnityEngine
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
+		public const float Rad2Deg = 180f / PI;
+		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 	}
 
 	/// <summary>Range: a float is drawn from [min, max], an int from [min, max). InitState seeds it.</summary>
