@@ -25,10 +25,7 @@ namespace UnityEngine
 		public void Apply() { }
 	}
 
-	public class Sprite : Object
-	{
-		public Texture2D texture;
-	}
+	public class Sprite : Object { }
 
 	public class Font : Object { }
 
@@ -58,7 +55,7 @@ namespace UnityEngine
 			{
 				byte[] png = File.ReadAllBytes(file + ".png");
 				var tex = new Texture2D(BigEndian(png, 16), BigEndian(png, 20)) { name = name };
-				asset = type == typeof(Sprite) ? new Sprite { name = name, texture = tex } : (Object)tex;
+				asset = type == typeof(Sprite) ? new Sprite { name = name } : (Object)tex;
 			}
 			else if (File.Exists(file + ".wav") && (type == typeof(Object) || type == typeof(AudioClip)))
 				asset = new AudioClip { name = name };

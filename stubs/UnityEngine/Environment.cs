@@ -19,7 +19,7 @@ namespace UnityEngine
 		public static int height = 768;
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	/// <summary>One mouse (button 0) and the keys the host presses; mousePosition has a bottom-left origin.</summary>
 	public static class Input

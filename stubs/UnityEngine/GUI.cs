@@ -9,7 +9,7 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor = Color.black;
+		public Color textColor = new Color(0, 0, 0);
 	}
 
 	public class GUIStyle

@@ -117,7 +117,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public bool activeSelf { get; internal set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { EngineHost.OnCreated(this); }
 		internal GameObject(string name, bool register)
 		{
@@ -227,7 +226,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public void Translate(Vector3 v) { position = position + v; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
