@@ -120,29 +120,7 @@ public class BunkerAI : Bunker {
 
 	public override void OnSelect () {
 		base.OnSelect ();
-
-		// Toggles the primary list as BunkerMe does: a tap opens it and starts this bunker popping,
-		// a second tap closes it and stops every bunker that is still popping.
-		if (!mLevelup.scrollView1.GetComponent<ScrollView>().isShowing) {
-			mLevelup.scrollView1.GetComponent<ScrollView>().OnActivate(thumbsPri);
-			OnStartPopping();
-		}
-		else {
-			mLevelup.scrollView1.GetComponent<ScrollView>().OnDeactivate();
-			foreach (Bunker b in mLevelup.bunkerList) {
-				if (b.isPopping) {
-					b.OnStopPopping();
-				}
-			}
-		}
-
-		if (mLevelup.scrollView2.GetComponent<ScrollView>().isShowing) {
-			mLevelup.scrollView2.GetComponent<ScrollView>().OnDeactivateDelayed(0.1f);
-		}
-
-		if (mLevelup.detailView.GetComponent<DetailView>().isShowing) {
-			mLevelup.detailView.GetComponent<DetailView>().OnDeactivateDelayed(0.2f);
-		}
+		ToggleThumbs();
 	}
 
 	/// <summary>
