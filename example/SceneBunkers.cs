@@ -20,22 +20,7 @@ public static partial class Scenes
 			bunkerAI.audioClick = Audio("AudioClick", bunkerGO.transform);
 			bunkerAI.audioBuild = Audio("AudioBuild", bunkerGO.transform);
 			BunkerArrow(bunkerGO.transform, x, y + 0.8f);
-
-			var gunBarrel = Obj("GunBarrel", bunkerGO.transform, x - 0.33f, y + 0.13f, -0.5f);
-			gunBarrel.AddComponent<SpriteRenderer>();
-			gunBarrel.AddComponent<GunBarrel>();
-			bunkerAI.gunBarrel = gunBarrel.transform;
-			var gunFire = Obj("GunFire", gunBarrel.transform, x - 0.73f, y + 0.13f, -0.6f);
-			gunFire.AddComponent<SpriteRenderer>();
-			gunFire.transform.localScale = new Vector3(0.4f, 0.3f, 1f);
-			gunFire.AddComponent<GunFire>();
-			gunBarrel.GetComponent<GunBarrel>().gunFire = gunFire.transform;
-
-			var bullet = Obj("Bullet", bunkerGO.transform, x - 0.33f, y + 0.13f, -0.6f);
-			bullet.AddComponent<SpriteRenderer>();
-			bullet.transform.localScale = new Vector3(1f, 0.05f, 1f);
-			bullet.AddComponent<Bullet>().soundHitFlesh = Audio("AudioHitFlesh", bullet.transform);
-			bunkerAI.bullet = bullet.transform;
+			BunkerGun(bunkerAI);
 
 			mLevelup.bunkerList.Add(bunkerAI);
 		}

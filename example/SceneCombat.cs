@@ -4,26 +4,11 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>
-	/// The combat part of SceneGameplay: the own bunker's bullet and muzzle flash, the zombie and
-	/// effect prefabs, the fire button, and the panels and hints of the combat day. Zombies walk in
+	/// The combat part of SceneGameplay: the zombie and effect prefabs, the fire button, and the panels and hints of the combat day. Zombies walk in
 	/// from the left edge (x -9.5, y from -4.5 to 0.5) to the barrier at x 2.27.
 	/// </summary>
 	static void BuildCombat(ManagerGameplay mGameplay)
 	{
-		Transform gunBarrel = mGameplay.bunkerMe.gunBarrel;
-
-		// the tracer starts where the aim display turns, so the shot follows the aim line
-		var bullet = Obj("Bullet", mGameplay.bunkerMe.transform, 6.4f, -0.6f, -0.6f);
-		bullet.AddComponent<SpriteRenderer>();
-		bullet.transform.localScale = new Vector3(1f, 0.05f, 1f);
-		bullet.AddComponent<Bullet>().soundHitFlesh = Audio("AudioHitFlesh", bullet.transform);
-		mGameplay.bunkerMe.bullet = bullet.transform;
-		var gunFire = Obj("GunFire", gunBarrel, 6.0f, -0.6f, -0.6f);
-		gunFire.AddComponent<SpriteRenderer>();
-		gunFire.transform.localScale = new Vector3(0.4f, 0.3f, 1f);
-		gunFire.AddComponent<GunFire>();
-		gunBarrel.GetComponent<GunBarrel>().gunFire = gunFire.transform;
-
 		// zombies: the walker of the first days and the three types later days add
 		Transform walker = ZombiePref("Zombie", 1f, 3f, 1.6f, 0f);
 		mGameplay.zombieDogPref = ZombiePref("ZombieDog", 2f, 2f, 0.8f, 0f);

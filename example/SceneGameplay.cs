@@ -179,10 +179,7 @@ public static partial class Scenes
 		bunkerMe.audioClick = audioClick;
 		bunkerMe.audioBuild = Audio("AudioBuild", bunkerGO.transform);
 		BunkerArrow(bunkerGO.transform, 6.73f, 0.3f);
-		var gunBarrel = Obj("GunBarrel", bunkerGO.transform, 6.4f, -0.6f, -0.5f);
-		gunBarrel.AddComponent<SpriteRenderer>();
-		gunBarrel.AddComponent<GunBarrel>();
-		bunkerMe.gunBarrel = gunBarrel.transform;
+		BunkerGun(bunkerMe);
 		mLevelup.bunker = bunkerGO.transform;
 		mLevelup.bunkerList.Insert(0, bunkerMe);
 		mGameplay.bunkerMe = bunkerMe;

@@ -40,6 +40,30 @@ public static partial class Scenes
 		return sr;
 	}
 
+	/// <summary>
+	/// A bunker's gun barrel with its muzzle flash, and the bullet whose tracer starts at the barrel,
+	/// where the aim display turns, so the shot follows the aim line.
+	/// </summary>
+	static void BunkerGun(Bunker bunker)
+	{
+		float x = bunker.transform.position.x - 0.33f, y = bunker.transform.position.y + 0.13f;
+		var gunBarrel = Obj("GunBarrel", bunker.transform, x, y, -0.5f);
+		gunBarrel.AddComponent<SpriteRenderer>();
+		var barrel = gunBarrel.AddComponent<GunBarrel>();
+		bunker.gunBarrel = gunBarrel.transform;
+		var gunFire = Obj("GunFire", gunBarrel.transform, x - 0.4f, y, -0.6f);
+		gunFire.AddComponent<SpriteRenderer>();
+		gunFire.transform.localScale = new Vector3(0.4f, 0.3f, 1f);
+		gunFire.AddComponent<GunFire>();
+		barrel.gunFire = gunFire.transform;
+
+		var bullet = Obj("Bullet", bunker.transform, x, y, -0.6f);
+		bullet.AddComponent<SpriteRenderer>();
+		bullet.transform.localScale = new Vector3(1f, 0.05f, 1f);
+		bullet.AddComponent<Bullet>().soundHitFlesh = Audio("AudioHitFlesh", bullet.transform);
+		bunker.bullet = bullet.transform;
+	}
+
 	static void Camera()
 	{
 		var cam = Add<Camera>("Main Camera", null, 0, 0, -10);
