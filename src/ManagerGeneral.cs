@@ -138,9 +138,9 @@ public class ManagerGeneral : MonoBehaviour
 		
 		if(isAndroid)
 		{
-			soomlaEventHandler = new SoomlaEventHandler();
 			if (!SoomlaStore.initialized) 
 			{
+				soomlaEventHandler = new SoomlaEventHandler();
             	// If the store is not initialized, meaning it wasn't started on Boot, start it.
             	// This is done so that we can listen to store events on any one of our scenes.
             	SoomlaStore.Initialize(new Soomla.Store.Example.AndroidStoreAssets());

@@ -42,6 +42,7 @@ public class SoomlaEventHandler {
 			goldGained = 5000;
 			ManagerGeneral.PurchaseGold(goldGained);
 			break;
+		case "BlockAds":
 		case "BlockAd":
 			ManagerGeneral.PurchaseBlockAd();
 			break;

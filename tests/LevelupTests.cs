@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Soomla.Store;
 using Soomla.Store.Example;
 using UnityEngine;
 using Xunit;
@@ -232,12 +233,12 @@ public class LevelupTests
 		Game.Do("wait 0.5");
 		Assert.False(Levelup.panelIAP.isShowing);
 
-		// the store's answer to a paid purchase
-		var handler = new SoomlaEventHandler();
-		handler.onMarketPurchase(AndroidStoreAssets.gold2500, string.Empty, null);
-		Assert.Equal(2600, ManagerGeneral.gold);
-		handler.onMarketPurchase(AndroidStoreAssets.BlockAd, string.Empty, null);
-		handler.onMarketPurchase(AndroidStoreAssets.UnlimitedArty, string.Empty, null);
+		// the store's answer to a paid purchase of the panel's items, once, after a second load
+		Game.Restart("SceneGameplay");
+		StoreEvents.RaiseMarketPurchase(AndroidStoreAssets.gold1000);
+		Assert.Equal(1100, ManagerGeneral.gold);
+		StoreEvents.RaiseMarketPurchase(AndroidStoreAssets.BlockAds);
+		StoreEvents.RaiseMarketPurchase(AndroidStoreAssets.UnlimitedArty);
 		Assert.True(ManagerGeneral.isIAPAdBlock && ManagerGeneral.isIAPUnlimitedArty);
 		Assert.Equal(1, PlayerPrefs.GetInt("IAPBlockAd"));
 		Assert.Equal(1, PlayerPrefs.GetInt("IAPUnlimitedArty"));
