@@ -143,10 +143,10 @@ public static partial class Scenes
 		mLevelup.UIMessageBox = msgBox.transform;
 
 		// the finger first points at the own bunker; the day-2 tutorial moves it to a fellow site
-		var finger = Obj("Finger", null, 6.17f, 0.16f, -1f);
+		var finger = Obj("Finger", null, 7.4f, 0.16f, -1f);
 		finger.AddComponent<Finger2>();
 		finger.AddComponent<SpriteRenderer>();
-		var fingerTap = Obj("FingerTap", finger.transform, 6.17f, 0.16f, -1f);
+		var fingerTap = Obj("FingerTap", finger.transform, 7.4f, 0.16f, -1f);
 		fingerTap.AddComponent<SpriteRenderer>();
 		fingerTap.SetActive(false);
 		finger.SetActive(false);
@@ -170,15 +170,15 @@ public static partial class Scenes
 		barrier.spanner = spanner.transform;
 		mGameplay.barrier = barrier;
 
-		// the own bunker, right of the barrier; screen (0.78 W, 0.52 H) and the arrows beside it
-		// frame it
-		var bunkerGO = Obj("BunkerMe", null, 6.73f, -0.73f);
+		// the own bunker, right of the barrier and of site 1, so that no two tap areas overlap; the
+		// tutorial's arrows at screen (0.78 W, 0.52 H) point at it
+		var bunkerGO = Obj("BunkerMe", null, 7.4f, -0.73f);
 		bunkerGO.AddComponent<SpriteRenderer>();
 		bunkerGO.transform.localScale = new Vector3(1.2f, 1.2f, 1);
 		var bunkerMe = bunkerGO.AddComponent<BunkerMe>();
 		bunkerMe.audioClick = audioClick;
 		bunkerMe.audioBuild = Audio("AudioBuild", bunkerGO.transform);
-		BunkerArrow(bunkerGO.transform, 6.73f, 0.3f);
+		BunkerArrow(bunkerGO.transform, 7.4f, 0.3f);
 		BunkerGun(bunkerMe);
 		mLevelup.bunker = bunkerGO.transform;
 		mLevelup.bunkerList.Insert(0, bunkerMe);
@@ -186,13 +186,13 @@ public static partial class Scenes
 
 		// the aim display at the own gun; active from the start so that its Awake runs before the
 		// bunker equips its gun
-		var aimGO = Obj("AimDisplay", null, 6.4f, -0.6f, -0.5f);
+		var aimGO = Obj("AimDisplay", null, 7.07f, -0.6f, -0.5f);
 		var aimDisplay = aimGO.AddComponent<AimDisplay>();
-		aimDisplay.upperArm = Obj("UpperArm", aimGO.transform, 6.4f, -0.6f, -0.5f).transform;
+		aimDisplay.upperArm = Obj("UpperArm", aimGO.transform, 7.07f, -0.6f, -0.5f).transform;
 		aimDisplay.upperArm.gameObject.AddComponent<SpriteRenderer>();
-		aimDisplay.lowerArm = Obj("LowerArm", aimGO.transform, 6.4f, -0.6f, -0.5f).transform;
+		aimDisplay.lowerArm = Obj("LowerArm", aimGO.transform, 7.07f, -0.6f, -0.5f).transform;
 		aimDisplay.lowerArm.gameObject.AddComponent<SpriteRenderer>();
-		aimDisplay.bulletLine = Obj("BulletLine", aimGO.transform, 6.4f, -0.6f, -0.5f).transform;
+		aimDisplay.bulletLine = Obj("BulletLine", aimGO.transform, 7.07f, -0.6f, -0.5f).transform;
 		aimDisplay.bulletLine.gameObject.AddComponent<SpriteRenderer>();
 		mGameplay.aimDisplay = aimGO.transform;
 

@@ -493,6 +493,13 @@ public class ManagerGameplay : MonoBehaviour {
 		t0Day = Time.time;
 		t0Zombie = Time.time;
 		tTillNextZombie = tTillNextZombieAverage * Random.Range(0.5f, 1.5f);
+		// A fellow bunker's first grenade comes intervalGrenade seconds into the day.
+		foreach(Bunker bunker in mGeneral.mLevelup.bunkerList){
+			BunkerAI ai = bunker as BunkerAI;
+			if(ai != null){
+				ai.t0Grenade = Time.time;
+			}
+		}
 
 		// The first combat day shows the swipe and double-tap hints until the first grenade.
 		if(mGeneral.day == 1 && PlayerPrefs.GetInt("IsTutorialGameplayDone", 0) == 0){

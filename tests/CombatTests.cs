@@ -138,7 +138,7 @@ public class CombatTests
 		gp.Shoot(me, 180f);
 		Assert.Equal(2.4f, near.hp, 3);
 		Assert.Equal(3f, far.hp, 3);
-		Assert.Equal(5.4f, me.bullet.GetComponent<Bullet>().length, 3);
+		Assert.Equal(6.07f, me.bullet.GetComponent<Bullet>().length, 3);
 		me.thumbPierce.GetComponent<ThumbPierce>().chancePierce = 1f;
 		int grounds = Count("BulletInGround(Clone)");
 		gp.Shoot(me, 180f);

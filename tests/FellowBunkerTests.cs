@@ -12,6 +12,9 @@ public class FellowBunkerTests
 
 	static readonly (string, object)[] pastTutorials = { ("IsTutorialBuyGunDone", 1), ("IsTutorialConstructBunkerDone", 1), ("IsTutorialGameplayDone", 1) };
 
+	/// <summary>A grenade in flight (the scene's grenades are prefabs until thrown).</summary>
+	static bool Grenade() { return EngineHost.Objects.Any(o => o.GetComponent<Grenade>() != null && o.GetComponent<Grenade>().isInitialized); }
+
 	static void TapSite() { Game.Do("tap 1157 495"); Game.Do("wait 0.6"); }
 	static void Tap(string art) { Game.TapControl(art); Game.Do("wait 0.6"); }
 
@@ -19,6 +22,9 @@ public class FellowBunkerTests
 	public void BuildingASiteLastsToTheNextStartAndTheDay2TutorialSeesIt()
 	{
 		Game.Start("SceneGameplay", ("day", 3), ("gold", 500));
+		// no two bunkers' tap areas overlap, so a tap selects one bunker
+		System.Func<Rect, Rect, bool> overlap = (a, b) => a.x < b.x + b.width && b.x < a.x + a.width && a.y < b.y + b.height && b.y < a.y + a.height;
+		Assert.All(Levelup.bunkerList, a => Assert.Single(Levelup.bunkerList, b => overlap(a.rect, b.rect)));
 		TapSite();
 		Assert.True(Game.Shows("ThumbConstruct") && !Game.Shows("ThumbUpgrade"));
 		Tap("ThumbConstruct");
@@ -99,14 +105,17 @@ public class FellowBunkerTests
 	}
 
 	[Fact]
-	public void InCombatItShootsTheNearestZombieByItselfAndKillsIt()
+	public void InCombatItShootsTheNearestZombieByItselfAndThrowsItsFirstGrenade9SecondsIntoTheDay()
 	{
 		// a rifle that kills a day-2 walker with one shot, so the kill is the shot's
 		Game.Start("SceneGameplay", pastTutorials.Concat(new (string, object)[] { ("day", 1), ("1constructed", 1), ("1Han Yang Type 88", 1), ("1equiped", "Han Yang Type 88") }).ToArray());
+		// a while in the shop first: the grenade clock starts with the day
+		Game.Do("wait 12");
+		float t0 = Time.time;
 		Game.Do("press ButtonStart");
 		var gp = GP;
 		var gun = Site.gun.GetComponent<Gun>();
-		for (int i = 0; i < 3000 && gp.mGeneral.kill == 0; i++) EngineHost.Step();
+		for (int i = 0; i < 3000 && gp.mGeneral.kill == 0; i++) { EngineHost.Step(); Assert.False(Grenade()); }
 		Assert.Equal(1, gp.mGeneral.kill);
 		Assert.True(gun.isReloadingMag && Site.bullet.GetComponent<Bullet>().isVisible);
 		Assert.DoesNotContain(EngineHost.Objects, o => o.name == "Explosion(Clone)");
@@ -116,6 +125,10 @@ public class FellowBunkerTests
 		float distance = Vector2.Distance(p, dead.transform.position);
 		Assert.True(distance <= gun.range);
 		Assert.All(gp.zombieList.Where(z => gp.IsLiving(z)), z => Assert.True(Vector2.Distance(p, z.transform.position) > distance));
+		// its first grenade flies 9 s into the day, not before
+		while (Time.time - t0 < 8.95f) { EngineHost.Step(); Assert.False(Grenade()); }
+		Game.Do("wait 0.2");
+		Assert.True(Grenade());
 		Game.NoErrors();
 	}
 

@@ -14,8 +14,8 @@ public class LevelupTests
 	static bool Showing(string view) { return Game.Find<ScrollView>(view).isShowing; }
 	static DetailView Detail { get { return Game.Find<DetailView>("DetailView"); } }
 
-	/// <summary>Taps the own bunker (world 6.73, -0.73) or the barrier (world 2.27, -1.7).</summary>
-	static void TapBunker() { Game.Do("tap 1200 440"); Game.Do("wait 0.5"); }
+	/// <summary>Taps the own bunker (world 7.4, -0.73) or the barrier (world 2.27, -1.7).</summary>
+	static void TapBunker() { Game.Do("tap 1251 440"); Game.Do("wait 0.5"); }
 	static void TapBarrier() { Game.Do("tap 857 515"); Game.Do("wait 0.5"); }
 	static void Tap(string art) { Game.TapControl(art); Game.Do("wait 0.6"); }
 
