@@ -39,8 +39,8 @@ public class Gun : MonoBehaviour {
                 numBullet = magSize;
             } else {
                 // Refills in proportion to elapsed time: magSize 30, length 2 s and coef 1 give 15
-                // bullets after 1 s.
-                numBullet = (int) ((Time.time - t0Reload) / lengthReloadingMag * magSize * coefReload);
+                // bullets after 1 s, and coef 0.5 gives 15 after 0.5 s.
+                numBullet = (int) ((Time.time - t0Reload) / (lengthReloadingMag * coefReload) * magSize);
             }
         }
     }

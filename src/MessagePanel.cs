@@ -107,7 +107,7 @@ public class MessagePanel : AnimatedObject{
 		Invoke("OnShow", 0.01f);
 		
 		// Time stops only after the 0.3 second slide ends, since a zero time scale would halt the
-		// animation. Closing within 0.4 seconds still freezes play once this fires.
+		// animation. Closing before then cancels it.
 		Invoke("OnTimeStop", 0.4f);
 		
 		isOrderPlaced = true;
@@ -120,7 +120,9 @@ public class MessagePanel : AnimatedObject{
 					0.3f, false);
 		StartColorChange(new Color(1, 1, 1, 1), new Color(1, 1, 1, 0), 0.3f);
 		
-		// Time resumes at once so the closing slide and fade can run.
+		// Time resumes at once so the closing slide and fade can run, and a time stop still
+		// pending from OnActivate is dropped.
+		CancelInvoke("OnTimeStop");
 		OnTimeResume();
 		
 		t0Anim = Time.time;

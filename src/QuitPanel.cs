@@ -130,7 +130,8 @@ public class QuitPanel : AnimatedObject {
 		Invoke ("OnHide", 0.3f);
 		
 		// Resumed before the animation starts, because a frozen clock would stall the slide-out
-		// and the delayed OnHide.
+		// and the delayed OnHide; a time stop still pending from OnActivate is dropped.
+		CancelInvoke("OnTimeStop");
 		OnTimeResume();
 		
 		StartMoving(new Vector2(rect.x, rect.y), new Vector2(rectOriginal.x, rectOriginal.y), 0.3f, false);

@@ -92,6 +92,13 @@ public class CombatTests
 		Game.Do("wait 2");
 		Assert.Equal(8, gun.numBullet);
 		Assert.Equal(8, Icons(gp));
+
+		// with the reload skill at 50% the 2 s refill takes 1 s: half the magazine after 0.5 s
+		gp.bunkerMe.thumbFastReload.GetComponent<ThumbFastReload>().coefReload = 0.5f;
+		HoldFire(2f);
+		Assert.True(gun.isReloadingMag);
+		while (Time.time - gun.t0Reload < 0.5f) EngineHost.Step();
+		Assert.Equal(4, gun.numBullet);
 		Game.NoErrors();
 	}
 

@@ -271,6 +271,13 @@ public class LevelupTests
 		TapBunker();
 		Tap("ThumbTraining");
 		Assert.True(Game.Shows("ThumbArty"));
+
+		// the message closed before time stops leaves time running
+		Game.Start("SceneGameplay", ("day", 9));
+		Game.Do("wait 0.3");
+		Tap("ButtonGotIt");
+		Assert.False(Levelup.messagePanel.isShowing);
+		Assert.Equal(1f, Time.timeScale);
 		Game.NoErrors();
 	}
 
@@ -286,6 +293,12 @@ public class LevelupTests
 		Assert.False(Showing("ScrollView1") || Showing("ScrollView2") || Detail.isShowing);
 		Assert.True(Game.Shows("QuitPanel"));
 		Assert.Equal(0f, Time.timeScale);
+		Tap("ButtonCancel");
+		Assert.False(Game.Shows("QuitPanel"));
+		Assert.Equal(1f, Time.timeScale);
+		// cancelled before time stops, it leaves time running
+		Game.Do("key escape");
+		Game.Do("wait 0.3");
 		Tap("ButtonCancel");
 		Assert.False(Game.Shows("QuitPanel"));
 		Assert.Equal(1f, Time.timeScale);
