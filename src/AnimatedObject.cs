@@ -128,6 +128,7 @@ public class AnimatedObject : MonoBehaviour
     {
         this.isSlowingDown = isSlowingDown;
         isMoving = true;
+        isBouncing = false;
         animLength = length;
         t0Anim = Time.time;
 
@@ -140,7 +141,7 @@ public class AnimatedObject : MonoBehaviour
     {
         this.isSlowingDown = isSlowingDown;
         isMoving = true;
-        // isBouncing is never cleared, so later StartMoving calls on this object keep bouncing.
+        // Bounces until the next StartMoving.
         isBouncing = true;
         animLength = length;
         t0Anim = Time.time;

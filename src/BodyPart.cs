@@ -13,6 +13,7 @@ public class BodyPart : MonoBehaviour {
 	public float tBloodTrailLength;
 	
 	public bool isFlying;
+	public bool isGeneratingBlood;
 	public SpriteRenderer sr;
 
 	public Transform bloodTrailPref;
@@ -66,9 +67,8 @@ public class BodyPart : MonoBehaviour {
 
 			} 
 
-			// Drops a blood trail every 0.1 s while flying; the isGeneratingBlood argument is not
-			// consulted.
-			if (Time.time - t0BloodTrail > tBloodTrailLength){
+			// Drops a blood trail every 0.1 s while flying, if launched with isGeneratingBlood.
+			if (isGeneratingBlood && Time.time - t0BloodTrail > tBloodTrailLength){
 				GenerateTrail();
 			}
 
@@ -88,11 +88,13 @@ public class BodyPart : MonoBehaviour {
 		this.angle = angle/180*Mathf.PI;
 		this.angularSpeed = angularSpeed;
 		this.ground = ground;
+		this.isGeneratingBlood = isGeneratingBlood;
 		isFlying = true;
 		t0 = Time.time;
 
 		// First trail is placed at launch, which also starts the 0.1 s trail timer.
-		GenerateTrail ();
+		if (isGeneratingBlood)
+			GenerateTrail ();
 	}
 
 	public void Destroy(){

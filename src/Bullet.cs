@@ -64,13 +64,13 @@ public class Bullet : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Recovers the length from the x distance only; when cos(angle) is 0, as at 90 degrees, this
-	/// divides by zero.
+	/// Recovers the length as the distance to pEnd, a point on the shot's line, so a shot straight
+	/// up or down works too.
 	/// </summary>
 	public void SetLength(Vector2 pEnd){
 
 
-		length = (transform.position.x-pEnd.x)/(Mathf.Cos (angle / 180 * Mathf.PI));
+		length = Vector2.Distance(transform.position, pEnd);
 
 		// Sprite width is set to 80% of the hit distance.
 		transform.localScale = new Vector3(length * 0.8f, transform.localScale.y, transform.localScale.z);

@@ -55,8 +55,7 @@ public class ManagerMain : MonoBehaviour {
 			audioBG.volume = 0;
 			audioRoar.volume = 0;
 			
-			// A 999 second wait keeps the growls silent for the rest of the menu session while
-			// music is off.
+			// Growls wait for the music to be on; the 999 second wait only parks the timer.
 			tTillNextAudio = 999;
 			
 			buttonMusic.styleButton.normal.background = Resources.Load("ButtonMusicOff") as Texture2D;
@@ -94,9 +93,9 @@ public class ManagerMain : MonoBehaviour {
 			}
 		}
 		
-		// The list must hold at least one source once the wait expires, or the random index is out
-		// of range.
-		if (Time.time - t0LastAudio > tTillNextAudio){
+		// Only while music is on. The list must hold at least one source once the wait expires, or
+		// the random index is out of range.
+		if (audioBG.volume == 1 && Time.time - t0LastAudio > tTillNextAudio){
 			
 			zombieAudioList[Random.Range(0, zombieAudioList.Count)].Play();
 			

@@ -7,7 +7,7 @@ public class VservWP8Plugin : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		vservPlugin = new VservWP8Plugin();
+		vservPlugin = GetComponent<VservWP8Plugin>();
 	}
 
 	void OnGUI()

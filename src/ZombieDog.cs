@@ -211,7 +211,7 @@ public class ZombieDog : MonoBehaviour {
 			}
 
 			// A living bomb carrier has a 10% chance per hit of exploding where it stands.
-			if (isCarryingBomb && Random.Range(0f, 1f) < 0.1f) {
+			if (hp > 0f && isCarryingBomb && Random.Range(0f, 1f) < 0.1f) {
 				OnExplode();
 			}
 		}
