@@ -24,8 +24,7 @@ public class ThumbGrenade : Thumb
 		
 		// Instantiated in Awake so InitializeParameter can set fields on the grenade right after
 		// the thumb is created.
-		Transform objib = Instantiate(grenadePref) as Transform;
-		grenade = objib;
+		grenade = Instantiate(grenadePref) as Transform;
 	}
 	
 	// Use this for initialization

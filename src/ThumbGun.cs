@@ -21,8 +21,7 @@ public class ThumbGun : Thumb
 		GameObject obj = GameObject.Find("ManagerLevelup");
 		mLevelup = obj.GetComponent<ManagerLevelup>();
 		
-		Transform objib = Instantiate(gunPref) as Transform;
-		gun = objib;
+		gun = Instantiate(gunPref) as Transform;
 	}
 
 	// Use this for initialization
