@@ -30,8 +30,8 @@ public class MessagePanel : AnimatedObject{
 		isShowing = false;
 		isOrderPlaced = false;
 		
-		GameObject gameObject = GameObject.Find("ManagerGeneral");
-		mGeneral = gameObject.GetComponent<ManagerGeneral>();
+		GameObject goManagerGeneral = GameObject.Find("ManagerGeneral");
+		mGeneral = goManagerGeneral.GetComponent<ManagerGeneral>();
 		
 		rectOriginal = new Rect(Screen.width * 0.23f, Screen.height * 0.28f, Screen.width * 0.42f, Screen.height * 0.44f);
 		rect = rectOriginal;

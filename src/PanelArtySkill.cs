@@ -31,8 +31,8 @@ public class PanelArtySkill : AnimatedObject {
 		isShowing = false;
 		isOrderPlaced = false;
 		
-		GameObject gameObject = GameObject.Find("ManagerGeneral");
-		mGeneral = gameObject.GetComponent<ManagerGeneral>();
+		GameObject goManagerGeneral = GameObject.Find("ManagerGeneral");
+		mGeneral = goManagerGeneral.GetComponent<ManagerGeneral>();
 		
 		// This panel is larger and a little further up and left than the message panel.
 		rectOriginal = new Rect(Screen.width * 0.21f, Screen.height * 0.26f, Screen.width * 0.52f, Screen.height * 0.46f);

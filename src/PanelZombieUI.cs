@@ -22,8 +22,8 @@ public class PanelZombieUI : AnimatedObject {
 	public override void Awake() {
 		base.Awake();
 		
-		GameObject gameObject = GameObject.Find("ManagerGeneral");
-		mGeneral = gameObject.GetComponent<ManagerGeneral>();
+		GameObject goManagerGeneral = GameObject.Find("ManagerGeneral");
+		mGeneral = goManagerGeneral.GetComponent<ManagerGeneral>();
 		
 		isShowing = false;
 
