@@ -260,9 +260,9 @@ public class ZombieDog : MonoBehaviour {
 	public void OnHeadBlownOff() {
 		audioBloodSplatterHead.Play();
 
-		// Index 5 is the head, in PartName order; the list order must match that enum.
-		bodyParts[5].parent = null;
-		bodyParts[5].GetComponent<BodyPart>().OnFly(Random.Range(3f, 5f), Random.Range(120f, 160f), 
+		// The list order must match PartName.
+		bodyParts[(int)PartName.head].parent = null;
+		bodyParts[(int)PartName.head].GetComponent<BodyPart>().OnFly(Random.Range(3f, 5f), Random.Range(120f, 160f), 
 		                                 Random.Range(280f, 580f), 
 		                                 transform.position.y - height * 0.5f, true);
 		OnFall();
@@ -305,9 +305,9 @@ public class ZombieDog : MonoBehaviour {
 
 		}
 
-		// The torso (index 0) is launched again with a gentler, near-vertical throw, overriding
+		// The torso is launched again with a gentler, near-vertical throw, overriding
 		// its flight from the loop.
-		bodyParts[0].GetComponent<BodyPart>().OnFly(Random.Range(2f, 3f), Random.Range(60f, 120f), 
+		bodyParts[(int)PartName.torso].GetComponent<BodyPart>().OnFly(Random.Range(2f, 3f), Random.Range(60f, 120f), 
 		                                     Random.Range(-80f, 80f), 
 		                                     transform.position.y - height * 0.5f, true);
 
@@ -318,7 +318,7 @@ public class ZombieDog : MonoBehaviour {
 		// Smoke stops once the dog is dying, though the repeating invoke is not cancelled.
 		if (!isDying) {
 			Transform i_instance = Instantiate(mGameplay.smokePref) as Transform;
-			i_instance.position = new Vector3(bodyParts[0].position.x - 0.4f, bodyParts[0].position.y + 0.3f, transform.position.z - 0.1f);
+			i_instance.position = new Vector3(bodyParts[(int)PartName.torso].position.x - 0.4f, bodyParts[(int)PartName.torso].position.y + 0.3f, transform.position.z - 0.1f);
 		}
 	}
 
