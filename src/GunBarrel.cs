@@ -29,13 +29,10 @@ public class GunBarrel : MonoBehaviour {
     }
 
     /// <summary>
-    /// Angle is in degrees about the z axis. Of the parameters, only angle is stored.
+    /// Angle is in degrees about the z axis.
     /// </summary>
     public void OnStart(float angle) {
         this.angle = angle;
-        damage = damage;
-        length = length;
-        pStart = pStart;
 
         transform.eulerAngles = new Vector3(0, 0, angle);
     }
