@@ -103,12 +103,12 @@ public class ButtonFire : MonoBehaviour
         this.numBullet = numBullet;
         // With 18 icons and a magazine of 6, the first 12 are hidden permanently; a magazine
         // larger than the list hides none.
-        int temp = bullets.Count - numBullet;
-        if (temp < 0)
+        int numHidden = bullets.Count - numBullet;
+        if (numHidden < 0)
         {
-            temp = 0;
+            numHidden = 0;
         }
-        for (int i = 0; i < temp; i++)
+        for (int i = 0; i < numHidden; i++)
         {
             bullets[i].renderer.enabled = false ;
         }
