@@ -93,8 +93,9 @@ public class BodyPart : MonoBehaviour {
 		t0 = Time.time;
 
 		// First trail is placed at launch, which also starts the 0.1 s trail timer.
-		if (isGeneratingBlood)
+		if (isGeneratingBlood){
 			GenerateTrail ();
+		}
 	}
 
 	public void Destroy(){
